@@ -38,7 +38,7 @@ namespace UnityEngine {
 		public static void Frame((float x, float y)? click = null, string key = null) {
 			Input.up = Input.down;
 			Input.down = key;
-			List<Behaviour> behaviours = objects.SelectMany(gameObject => gameObject.components).OfType<Behaviour>().ToList();
+			List<Behaviour> behaviours = Behaviours();
 			foreach (Behaviour behaviour in behaviours)
 				if (behaviour.enabled && !behaviour.started) {
 					behaviour.started = true;
@@ -70,8 +70,13 @@ namespace UnityEngine {
 			Application.loadedLevel = index;
 			Console.WriteLine("Scene: " + scenes[index].name);
 			scenes[index].create();
-			foreach (Behaviour behaviour in objects.SelectMany(gameObject => gameObject.components).OfType<Behaviour>().ToList())
+			foreach (Behaviour behaviour in Behaviours())
 				Send(behaviour, "Awake");
+		}
+
+		// The behaviours of the loaded scene's objects, as they stand now.
+		static List<Behaviour> Behaviours() {
+			return objects.SelectMany(gameObject => gameObject.components).OfType<Behaviour>().ToList();
 		}
 
 		// Scripts declare their messages by name; they are not overrides.

@@ -28,6 +28,10 @@ public class GameTests {
 		get { return GameObject.Find("Level").GetComponent<game>(); }
 	}
 
+	static Car CarScript {
+		get { return GameObject.FindGameObjectWithTag("car").GetComponent<Car>(); }
+	}
+
 	string LastAd() {
 		return log.ToString().Split('\n').Last(line => line.StartsWith("Ads:")).Trim();
 	}
@@ -108,7 +112,7 @@ public class GameTests {
 		Assert.Equal("00:54", Drawn("time").text);
 		Engine.Wait(55);
 		Assert.NotNull(Drawn("outoftime"));
-		Assert.False(GameObject.FindGameObjectWithTag("car").GetComponent<Car>().enabled);
+		Assert.False(CarScript.enabled);
 		Assert.False(OnScreen("retryTexture"));
 		Engine.Wait(2.1f);
 		Assert.True(OnScreen("retryTexture") && OnScreen("mainTexture"));
@@ -117,7 +121,7 @@ public class GameTests {
 		Engine.Frame();
 		Assert.Equal("LevelA", Scene);
 		Assert.Equal("01:00", Drawn("time").text);
-		Assert.True(GameObject.FindGameObjectWithTag("car").GetComponent<Car>().enabled);
+		Assert.True(CarScript.enabled);
 
 		Engine.Wait(3);
 		Engine.Frame(key: "r");
@@ -131,7 +135,7 @@ public class GameTests {
 		Level.carParked = true;
 		Engine.Wait(2.1f);
 		Assert.NotNull(Drawn("clear"));
-		Assert.False(GameObject.FindGameObjectWithTag("car").GetComponent<Car>().enabled);
+		Assert.False(CarScript.enabled);
 		Tap("nextTexture");
 		Assert.Equal("LevelB", Scene);
 
