@@ -42,27 +42,27 @@ public class game : MonoBehaviour {
 	// Button / graphics positions
 	public Texture playTexture;
 	/// <summary>
-	/// Start positions lie beyond the screen edge, so the buttons stay hidden until Update moves
-	/// them on after timerDelay.
+	/// Start positions, set in Awake, lie beyond the screen edge, so the buttons stay hidden until
+	/// Update moves them on after timerDelay.
 	/// </summary>
-	public float playTextureX = Screen.width + 200;
-	public float playTextureY = Screen.height - 100;
+	public float playTextureX;
+	public float playTextureY;
 	
 	public Texture moreTexture;
 	public float moreTextureX = 5;
-	public float moreTextureY = Screen.height - 100;
+	public float moreTextureY;
 	
 	public Texture mainTexture;
-	public float mainTextureX = Screen.width + 200;
+	public float mainTextureX;
 	public float mainTextureY = 10;
 	
 	public Texture nextTexture;
-	public float nextTextureX = Screen.width * 2;
-	public float nextTextureY = Screen.height * 2;
+	public float nextTextureX;
+	public float nextTextureY;
 	
 	public Texture retryTexture;
-	public float retryTextureX = Screen.width * 2;
-	public float retryTextureY = Screen.height * 2;
+	public float retryTextureX;
+	public float retryTextureY;
 	
 	public AdvertisementManager advertisementManager; // Code added or our Ad Manager. Used for cross promoting our other games.
 	
@@ -75,6 +75,16 @@ public class game : MonoBehaviour {
 	public void Awake() {
 		// Get the car script
 		carScript = GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
+		
+		// The screen can't be read in field initializers, so the start positions are set here
+		playTextureX = Screen.width + 200;
+		playTextureY = Screen.height - 100;
+		moreTextureY = Screen.height - 100;
+		mainTextureX = Screen.width + 200;
+		nextTextureX = Screen.width * 2;
+		nextTextureY = Screen.height * 2;
+		retryTextureX = Screen.width * 2;
+		retryTextureY = Screen.height * 2;
 	}
 	
 	// Use this for initialization

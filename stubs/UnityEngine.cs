@@ -2,6 +2,8 @@
 // scripts call, doing what the scripts rely on the engine to do. The player's loop is in Engine.cs.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine {
 
@@ -24,8 +26,13 @@ namespace UnityEngine {
 	}
 
 	public class Behaviour : Component {
-		// A disabled behaviour gets no more calls from the engine.
-		public bool enabled = true;
+		// A disabled behaviour gets no more calls from the engine. It's the engine's state, so it holds
+		// even where the script's field initializers fail.
+		public bool enabled {
+			get { return !disabled; }
+			set { disabled = !value; }
+		}
+		bool disabled;
 		internal bool started;
 	}
 
@@ -42,8 +49,18 @@ namespace UnityEngine {
 			Engine.objects.Add(this);
 		}
 
+		// The engine makes the component itself: an error in its field initializers is logged, and
+		// the fields from there on stay unset.
 		public T AddComponent<T>() where T : Component, new() {
-			T component = new T();
+			T component = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
+			Screen.constructing = true;
+			try {
+				typeof(T).GetConstructor(System.Type.EmptyTypes).Invoke(component, null);
+			} catch (TargetInvocationException error) {
+				System.Console.WriteLine("Exception: " + error.InnerException.Message);
+			} finally {
+				Screen.constructing = false;
+			}
 			component.gameObject = this;
 			components.Add(component);
 			return component;
@@ -85,7 +102,26 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width, height, sleepTimeout;
+		public static int sleepTimeout;
+		static int screenWidth, screenHeight;
+		internal static bool constructing;
+
+		// The engine rejects a read of the screen's size while a component is constructed.
+		public static int width {
+			get { return Size(screenWidth, "width"); }
+			set { screenWidth = value; }
+		}
+
+		public static int height {
+			get { return Size(screenHeight, "height"); }
+			set { screenHeight = value; }
+		}
+
+		static int Size(int size, string name) {
+			if (constructing)
+				throw new System.InvalidOperationException("Screen." + name + " can't be read in a constructor or field initializer; read it in Awake or Start");
+			return size;
+		}
 	}
 
 	public static class Time {
