@@ -104,8 +104,6 @@ public class game : MonoBehaviour {
 	}
 	
 	public void Update() {
-		bool _true = true;
-		
 		// Minutes and seconds are taken before this frame's countdown, so the display lags one
 		// frame. Example: 125.7 gives 2 and 5, shown as "02:05".
 		min = (int)(timeLeft/60);
@@ -113,7 +111,7 @@ public class game : MonoBehaviour {
 		
 		if(runTimer == true)
 			if(timeLeft > 0)
-				timeLeft -= 1 * Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 			else {
 				// OutOfTime clears runTimer, so this branch fires only once per level.
 				timeLeft = 0;
@@ -124,7 +122,7 @@ public class game : MonoBehaviour {
 			// Once any end state sets setTimer, the buttons appear after timerDelay seconds. The
 			// timer then restarts and reapplies the same layout every delay.
 			if(timer < timerDelay)
-				timer += 1 * Time.deltaTime;
+				timer += Time.deltaTime;
 			else {
 				timer = 0;
 		
@@ -157,10 +155,10 @@ public class game : MonoBehaviour {
 		if(isTrailer == true) {
 			// This runs every frame while parked, so NextLevel and carScript.Clear repeat each
 			// frame.
-			if(carParked == _true && trailerParked == _true)
+			if(carParked == true && trailerParked == true)
 				NextLevel();
 		} else {
-			if(carParked == _true)
+			if(carParked == true)
 				NextLevel();
 		}	
 		
