@@ -12,7 +12,7 @@ public class LoadingScript : MonoBehaviour {
 	public virtual void Start() {
 		mainGUI.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 
-		Screen.sleepTimeout = (-1);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.runInBackground = true;
 		advertisementManager = (AdvertisementManager)GetComponent("AdvertisementManager");
 		AdvertisementManager.hideAndDisable();

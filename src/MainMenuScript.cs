@@ -16,7 +16,7 @@ public class MainMenuScript : MonoBehaviour {
 	public AdvertisementManager advertisementManager;
 
 	public virtual void Start() {
-		Screen.sleepTimeout = (-1);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.runInBackground = true;
 		advertisementManager = (AdvertisementManager)GetComponent("AdvertisementManager");
 		AdvertisementManager.initializeAndShowAds();

@@ -89,8 +89,8 @@ public class game : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Start () {
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen awake during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.runInBackground = true;
 		GameObject trailer = GameObject.FindGameObjectWithTag("trailer");
 		

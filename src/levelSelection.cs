@@ -17,8 +17,8 @@ public class LevelSelection : MonoBehaviour {
 
 	public virtual void Start() {
 
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while this menu is open.
-		Screen.sleepTimeout = (-1);
+		// The screen stays on while this menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Application.runInBackground = true;
 		// The static ad calls below do not use this field, so a null result here does not stop
 		// them.

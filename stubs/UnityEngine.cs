@@ -124,6 +124,10 @@ namespace UnityEngine {
 		}
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Time {
 		// The frame's step, which the player sets.
 		public static float deltaTime;
