@@ -16,7 +16,7 @@ public class LoadingScript : MonoBehaviour {
 		Application.runInBackground = true;
 		advertisementManager = (AdvertisementManager)GetComponent("AdvertisementManager");
 		AdvertisementManager.hideAndDisable();
-		Debug.Log(("Loading Level" + PlayerPrefs.GetString("LevelToLoad")));
+		Debug.Log("Loading Level" + PlayerPrefs.GetString("LevelToLoad"));
 
 		// With no stored key nothing is loaded, and the app stays on this screen until Escape is
 		// pressed.
