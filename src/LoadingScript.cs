@@ -30,7 +30,4 @@ public class LoadingScript : MonoBehaviour {
 			Application.Quit();
 		}
 	}
-
-	public virtual void Main() {
-	}
 }

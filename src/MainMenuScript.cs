@@ -70,7 +70,4 @@ public class MainMenuScript : MonoBehaviour {
 		}
 		GUI.EndGroup();
 	}
-
-	public virtual void Main() {
-	}
 }

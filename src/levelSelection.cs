@@ -216,7 +216,4 @@ public class LevelSelection : MonoBehaviour {
 		}
 		GUI.EndGroup();
 	}
-
-	public virtual void Main() {
-	}
 }
